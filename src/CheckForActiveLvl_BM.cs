@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class CheckForActiveLvl_BM : MonoBehaviour
 {
-    public LevelButtonsCreator_BM lvlBtnCreatorRef;
+    public CreateLevelButtons_BM lvlBtnCreatorRef;
     public Button btn;
 
     void OnEnable()

@@ -31,7 +31,7 @@ public class LevelParser : MonoBehaviour
 
 
 	public static LevelParser mee;
-	private static string levelpath;
+	private static string levelpath = string.Empty;
 	public static bool dialychallenge;
 	public static bool startime = false;
 
@@ -39,7 +39,7 @@ public class LevelParser : MonoBehaviour
 	public UnityEngine.GUITexture publishpopup;
 	public UnityEngine.GUITexture publishpopupokbtn;
 	public Material[] skybox;
-	private static XmlNodeList allnodes;
+	private static XmlNodeList allnodes = new XmlDocument ().ChildNodes;
 
 	private string countPlayedURL = "http://game-levels.example/levels/totalplayed.php?levelname=";
 	private string versioncheckurl = "http://game-levels.example/levels/currentversion.php";
@@ -106,6 +106,7 @@ public class LevelParser : MonoBehaviour
 		} else {
 			ShowLoading();
 			Debug.Log ("started loading Serverrrrr level xml....w8");
+			readDataOneLevelready ();
 		}
 		
 		
@@ -121,9 +122,21 @@ public class LevelParser : MonoBehaviour
 		
 		
 	}
+	/// <summary>
+	/// Takes the level of levelpath from the level server and opens it as a local one is opened.
+	/// </summary>
 	public void readDataOneLevelready ()
 	{
-		
+		byte[] data = LevelServer.Download (levelpath);
+		HideLoading ();
+		if (data == null) {
+			gameConfigs.mee.jarToast ("Level " + levelpath + " not found");
+			return;
+		}
+		XmlDocument xmlDoc = new XmlDocument ();
+		xmlDoc.XmlResolver = null;
+		xmlDoc.LoadXml (Encoding.UTF8.GetString (data));
+		parseLevelXMAndLCreateObjs (xmlDoc);
 	}
 
 
@@ -231,6 +244,12 @@ public class LevelParser : MonoBehaviour
 
 		UploadError = false;
 		Uploaddone = false;
+		// The server's answer is handled by UpdateMeForUpLoadxMLParse on the next frame.
+		if (LevelServer.Upload (_FileName, bytes)) {
+			Uploaddone = true;
+		} else {
+			UploadError = true;
+		}
 
 	}
 
@@ -416,7 +435,7 @@ public class LevelParser : MonoBehaviour
 
 	
 		if (Input.GetMouseButtonDown (0)) {
-
+			forerrorpop (Input.mousePosition);
 		}
 
 		// Restarts the countdown at 23:59:60.
@@ -449,6 +468,7 @@ public class LevelParser : MonoBehaviour
 		}
 			
 		timedis=hou+":"+ min+":"+ Mathf.Floor(sec);
+		displaytimer.text = timedis;
 	}
 
 	

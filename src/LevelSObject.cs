@@ -8,7 +8,7 @@ public class LevelSObject : MonoBehaviour
 	public TextMesh lvlNumber;
 	public SpriteRenderer skin;
 	public SliderControllerNew sliderControlerRef;
-	public LevelButtonsCreator_BM levelsBtnCreatorRef;
+	public CreateLevelButtons_BM levelsBtnCreatorRef;
 	public int isLock;
 	
 	Vector3 orgPos;

@@ -67,7 +67,7 @@ public class LevelSelection : MonoBehaviour
 	{
 		Menu_BikeMaster.IsMultiPlayer = false;
 		Close ();
-		selectedWorld = woldNumber;
+		SelectWorld_BM.selectedWorld = woldNumber;
 	}
 
 	public void OpenMenu ()

@@ -5,7 +5,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 {
 	public Menu_BikeMaster menuScriptRef;
 	public UpgradePage_BikeMaster upgradeScriptRef;
-	public LevelButtonsCreator_BM levelButtonsCreatorRef;
+	public CreateLevelButtons_BM levelButtonsCreatorRef;
 	public SelectWorld_BM worldSelectionRef;
 	public GameObject[] objs;
 	public GameObject[] objectsType1;

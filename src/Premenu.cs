@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Premenu : MonoBehaviour
+{
+	// Cleared while the update popup is up.
+	public static bool runWithOutStop = true;
+}

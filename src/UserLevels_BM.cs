@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UserLevels_BM : MonoBehaviour
+{
+	public void Open ()
+	{
+		gameObject.SetActive (true);
+	}
+}

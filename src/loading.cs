@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class loading : MonoBehaviour
+{
+	public static void LoadTheLevel (string levelName)
+	{
+		Application.LoadLevel (levelName);
+	}
+}
