@@ -94,6 +94,7 @@ static class Program
 		var gui = g.GetComponent<GUITexture>();
 		Rect r = gui ? gui.GetScreenRect() : new Rect(-1000, -1000, 0, 0);
 		Input.mousePosition = new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0);
+		if (gui && !new Rect(0, 0, Screen.width, Screen.height).Contains(Input.mousePosition)) throw new ArgumentException(g.name + " is off the screen");
 		Engine.pointed = g;
 		Engine.Send(g, "OnMouseDown");
 	}
