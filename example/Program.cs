@@ -185,7 +185,7 @@ static class Program
 		foreach (var g in Engine.objects.Where(o => o.activeInHierarchy).ToList())
 		{
 			string s = g.name + " " + g.transform.position + (g.transform.eulerAngles.z != 0 ? " angle=" + g.transform.eulerAngles.z : "")
-				+ (g.transform.parent ? " in " + g.transform.parent.name : "");
+				+ (g.transform.localScale != Vector3.one ? " scale=" + g.transform.localScale : "") + (g.transform.parent ? " in " + g.transform.parent.name : "");
 			foreach (var c in g.GetComponents<Component>().Where(k => !(k is Transform) && !(k is iTween)))
 			{
 				var b = c as Behaviour;
@@ -194,6 +194,8 @@ static class Program
 				foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.DeclaringType != typeof(Component)))
 					if (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string) || f.FieldType == typeof(Vector3) || engine && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType))
 						s += " " + f.Name + "=" + Show(f.GetValue(c));
+				var graphic = c as Graphic;
+				if (graphic != null && graphic.color.a != 1) s += " alpha=" + graphic.color.a;
 				var r = c as Renderer;
 				if (r != null) s += " mainTexture=" + Show(r.material.mainTexture);
 			}

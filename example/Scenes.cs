@@ -110,7 +110,7 @@ static class Scenes
 		strip.worldSelectionRef = strip.gameObject.AddComponent<SelectWorld_BM>();
 		strip.objectsType1 = Children(strip.gameObject, "StripTop");
 		strip.objectsType2 = Children(strip.gameObject, "StripBottom");
-		strip.objectsType3 = Children(strip.gameObject, "StripBack");
+		strip.objectsType3 = new[] { Obj<Image>("StripBack", strip.gameObject).gameObject };
 		strip.title = Obj<Image>("Title", strip.gameObject);
 		strip.titleImgs = Named<Sprite>("WorldTitle", 5);
 		var slider = Obj<SliderControllerNew>("Slider", strip.gameObject);
@@ -308,7 +308,7 @@ static class Scenes
 		Object.Instantiate(Resources.Load("modified_arj5_3_orgnew"), new Vector3(0, 2, 0), Quaternion.identity);
 		Solid("Lader", x: 20, tag: "Lader").AddComponent<pingPongMove>().MakeParent = true;
 		Solid("FixedLader", x: 30, tag: "Lader").AddComponent<pingPongMove>();
-		Solid("Wipeout", x: 40, tag: "Wipeout_Obs");
+		Solid("Obstacle", x: 40, tag: "Wipeout_Obs");
 		Solid("Ground", y: -1);
 	}
 

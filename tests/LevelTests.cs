@@ -68,7 +68,7 @@ public class LevelTests
 			"load Level", "touch Finish BikeCollisionBody", "click LevelComplete GoHome", "get BS_Menu.isNextLevelClicked", "show");
 		var show = Shows(output);
 		Assert.Contains("savepoint = (1, 1, 1)", show[0]);
-		Assert.Contains("Share stand-in: Wipeout Bike Rider", show[0]);
+		Assert.Contains("https://share.example/level\nAnalytics stand-in: FBSHARE", show[0]);
 		Assert.Contains("Share stand-in: image Screenshot1", show[0]);
 		Assert.Contains("scene Level", show[0]);
 		Assert.Empty(Line(show[0], "LevelComplete"));
@@ -138,7 +138,7 @@ public class LevelTests
 	public void BikeRidesAMovingLadderAndComesBack()
 	{
 		var show = Shows(Run("load Level", "touch BikeCollider Lader", "show", "touch BikeCollider Ground", "show",
-			"touch BikeCollider FixedLader", "show", "touch BikeCollider Wipeout", "show"));
+			"touch BikeCollider FixedLader", "show", "touch BikeCollider Obstacle", "show"));
 		Assert.Contains("in Lader", Line(show[0], "BikeBody"));
 		Assert.Contains("in modified_arj5_3_orgnew(Clone)", Line(show[1], "BikeBody"));
 		Assert.Contains("in modified_arj5_3_orgnew(Clone)", Line(show[2], "BikeBody"));
@@ -172,14 +172,19 @@ public class LevelTests
 	[Fact]
 	public void LooksAndSoundsRunOverTime()
 	{
-		var output = Run("wait 1.5", "show", "wait 1", "show", "load LevelEditor", "set checkController.gameObjectSelected EditControls",
+		var output = Run("click LevelSelection Open", "click LevelStrip Open", "click CreatedLevels Open", "wait 0.25", "show", "wait 1.25", "show", "wait 1", "show", "load LevelEditor", "set checkController.gameObjectSelected EditControls",
 			"load LevelEditor", "get checkController.gameObjectSelected", "click EditorSound Checksoundloop 1",
 			"click EditorSound Checksoundloop 0", "click EditorSound Checksound 0", "wait 0.5", "click EditorSound Checksound 1", "show");
 		var show = Shows(output);
-		Assert.Contains("(0.3, 0, 0)", Line(show[0], "BoardLeft"));
-		Assert.Contains("(-0.6, 0, 0)", Line(show[1], "BoardRight"));
-		Assert.Contains("gameObjectSelected = null", show[2]);
+		Assert.Contains("alpha=0.5", Line(show[0], "StripBack"));
+		Assert.Contains("(0, 75, 0)", Line(show[0], "StripTop"));
+		Assert.Contains("scale=(0, 0, 0)", Line(show[0], "CreatedNew"));
+		Assert.Contains("(0.3, 0, 0)", Line(show[1], "BoardLeft"));
+		Assert.StartsWith("CreatedNew (0, 0, 0) in", Line(show[1], "CreatedNew"));
+		Assert.DoesNotContain("alpha", Line(show[1], "StripBack"));
+		Assert.Contains("(-0.6, 0, 0)", Line(show[2], "BoardRight"));
+		Assert.Contains("gameObjectSelected = null", show[3]);
 		Assert.DoesNotContain("Exception", output);
-		Assert.Contains("EditorSound plays EditorClip2\n> click EditorSound Checksoundloop 0\n> click EditorSound Checksound 0\n> wait 0.5\nEditorSound stops EditorClip1\n> click EditorSound Checksound 1\nEditorSound plays EditorClip2 once", show[2]);
+		Assert.Contains("EditorSound plays EditorClip2\n> click EditorSound Checksoundloop 0\n> click EditorSound Checksound 0\n> wait 0.5\nEditorSound stops EditorClip1\n> click EditorSound Checksound 1\nEditorSound plays EditorClip2 once", show[3]);
 	}
 }
