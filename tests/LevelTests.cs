@@ -157,7 +157,7 @@ public class LevelTests
 	{
 		var output = Run("load Level", "touch coll_rear_wheel Ground", "touch coll_front_wheel Ground", "get CollisionTester2D.rear_collided",
 			"get CollisionTester2D.front_collided", "load BikeTestingScene", "wait 3", "show", "wait 3", "show", "wait 1", "tap resetbtn", "show",
-			"touch came Ground", "wait 1", "touch helmet Ground", "show");
+			"touch came Ground", "wait 0.5", "touch helmet Ground", "show");
 		var show = Shows(output);
 		Assert.Contains("rear_collided = True", show[0]);
 		Assert.Contains("front_collided = False", show[0]);

@@ -39,7 +39,7 @@ public class MenuTests
 			"wait 1", "show", "click LevelStrip OpenUpgrade", "show", "click UpgradePage GotoLevel", "get LevelsManager.levelToLoad", "show");
 		var show = Shows(output);
 		Assert.Contains("overrideSprite=WorldTitle1", Line(show[0], "Title"));
-		Assert.Contains("maxLeft=-70", Line(show[0], "Slider"));
+		Assert.Contains("(-15, 0, 0) in LevelStrip | SliderControllerNew maxLeft=-70", Line(show[0], "Slider"));
 		Assert.Contains("isLock=0 | TextMesh text=\"1\"", Line(show[0], "Tile"));
 		Assert.Contains("isLock=0 | TextMesh text=\"3\"", show[0]);
 		Assert.Contains("isLock=1 | TextMesh text=\"4\"", show[0]);

@@ -131,7 +131,7 @@ namespace UnityEngine
 	/// <summary>The host's side of the stand-in: scenes, resources, frames and what is under the pointer.</summary>
 	public static class Engine
 	{
-		public class Timer { internal MonoBehaviour owner; internal string method; internal double due, repeat; }
+		internal class Timer { internal MonoBehaviour owner; internal string method; internal double due, repeat; }
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		public static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		public static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
