@@ -174,10 +174,15 @@ namespace UnityEngine
 			foreach (var c in g.comps.ToList()) Call(c, method, args);
 		}
 
+		/// <summary>The behaviours on those of the objects that are active in the scene.</summary>
+		static List<Behaviour> Active(IEnumerable<GameObject> gs)
+		{
+			return gs.Where(x => x.activeInHierarchy).SelectMany(x => x.comps.OfType<Behaviour>()).ToList();
+		}
 		static bool Live(GameObject g) { return !building && !g.destroyed && objects.Contains(g); }
 		static void Enter(Behaviour b)
 		{
-			if (!Live(b.gameObject)) return;
+			if (!Live(b.gameObject) || !b.gameObject.activeInHierarchy) return;
 			if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
 			if (b.on) Call(b, "OnEnable");
 		}
@@ -222,7 +227,7 @@ namespace UnityEngine
 			}
 			var g = (GameObject)o;
 			var tree = Tree(g).ToList();
-			foreach (var x in tree) if (x.activeInHierarchy) foreach (var b in x.comps.OfType<Behaviour>().ToList()) Leave(b);
+			foreach (var b in Active(tree)) Leave(b);
 			g.transform.SetParent(null);
 			foreach (var x in tree)
 			{
@@ -264,9 +269,7 @@ namespace UnityEngine
 							f.SetValue(c, n);
 						}
 					}
-			if (!building)
-				foreach (var x in Tree(copy).ToList())
-					if (x.activeInHierarchy) foreach (var b in x.comps.OfType<Behaviour>().ToList()) Enter(b);
+			if (!building) foreach (var b in Active(Tree(copy).ToList())) Enter(b);
 			return map[original];
 		}
 		static GameObject CopyTree(GameObject g, Transform parent, Dictionary<object, Object> map)
@@ -304,8 +307,7 @@ namespace UnityEngine
 			try { scenes[index].Value(); }
 			catch (Exception e) { Debug.Log("Exception building scene " + name + ": " + e); }
 			finally { building = false; }
-			foreach (var g in objects.ToList())
-				if (g.activeInHierarchy) foreach (var b in g.comps.OfType<Behaviour>().ToList()) if (!b.awoken) Enter(b);
+			foreach (var b in Active(objects.ToList())) if (!b.awoken) Enter(b);
 		}
 		internal static void LoadLevel(string name) { pending = name; }
 
@@ -333,7 +335,7 @@ namespace UnityEngine
 		{
 			Time.deltaTime = dt * Time.timeScale;
 			now += Time.deltaTime;
-			var live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps.OfType<Behaviour>()).ToList();
+			var live = Active(objects);
 			foreach (var b in live)
 				if (!b.destroyed && b.on && !b.started && b.gameObject.activeInHierarchy) { b.started = true; Call(b, "Start"); }
 			foreach (var b in live)
