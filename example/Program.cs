@@ -143,6 +143,7 @@ static class Program
 			var f = t.GetField(p[i], all);
 			var prop = f == null ? t.GetProperty(p[i], all) : null;
 			if (f == null && prop == null) throw new ArgumentException(t.Name + " has no field " + p[i]);
+			if (i == 1 && !(f != null ? f.IsStatic : prop.GetGetMethod(true).IsStatic)) throw new ArgumentException(t.Name + "." + p[i] + " is not static");
 			System.Type type = f != null ? f.FieldType : prop.PropertyType;
 			if (i == p.Length - 1 && value != null)
 			{

@@ -21,6 +21,9 @@ static class Scenes
 		tile.AddComponent<prevCreated>();
 		Engine.resources["Createlvlgroup"] = Engine.Asset(tile);
 		Engine.resources["modified_arj5_3_orgnew"] = Engine.Asset(Bike());
+		var lader = Solid("Lader", tag: "Lader");
+		lader.AddComponent<pingPongMove>().MakeParent = true;
+		Engine.resources["OBJECTS/Lader"] = Engine.Asset(lader);
 		Engine.building = false;
 	}
 
@@ -245,6 +248,7 @@ static class Scenes
 		effects.particleSystems = new[] { Engine.Asset(Obj("FinishEffect")) };
 		effects.EndParticleEffects = new[] { Engine.Asset(Obj("EndEffect1")), Engine.Asset(Obj("EndEffect2")), Engine.Asset(Obj("EndEffect3")) };
 		Obj<LevelFinishTrigger>("LevelComplete_End", x: 100).isEditor = true;
+		Obj<GameController>("GameController").lvlCompleteScriptRef = complete;
 		for (int i = 1; i <= 3; i++) Obj("Endpoint" + i, x: 250 * (1 << (i - 1)));
 
 		var crash = Obj<Crashsetup>("Crashsetup");
@@ -276,10 +280,6 @@ static class Scenes
 			sounds.Sounds = Named<AudioClip>("EditorClip", 2);
 			var tutorial = Obj<Tutorialhelp>("Tutorial");
 			tutorial.helps = Children(tutorial.gameObject, "Help1", "Help2", "Help3");
-		}
-		else
-		{
-			Obj<GameController>("GameController").lvlCompleteScriptRef = complete;
 		}
 	}
 

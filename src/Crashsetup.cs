@@ -83,8 +83,8 @@ public class Crashsetup : MonoBehaviour
 		Destroy (originalBike);
 		originalBike = Instantiate (Resources.Load ("modified_arj5_3_orgnew")) as GameObject;
 		// Respawns at the saved checkpoint if one exists, otherwise at Playerpos.
-		if (tireCamSwitch.savedPoint) {
-			originalBike.transform.position = tireCamSwitch.bikeposNew;
+		if (GameController.savepoint != Vector3.one) {
+			originalBike.transform.position = GameController.savepoint;
 		} else {
 			InitBikePosi ();
 		}

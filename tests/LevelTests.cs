@@ -62,12 +62,10 @@ public class LevelTests
 	[Fact]
 	public void CompletePageButtonsReplayGoHomeAndShare()
 	{
-		var output = Run("set GameController.savepoint 5,5,0", "load Level", "touch Finish BikeCollisionBody", "get GameController.savepoint",
-			"click LevelComplete Shareit", "click LevelComplete ShareImg", "click LevelComplete Replay", "show",
+		var output = Run("load Level", "touch Finish BikeCollisionBody", "click LevelComplete Shareit", "click LevelComplete ShareImg", "click LevelComplete Replay", "show",
 			"touch Finish BikeCollisionBody", "click LevelComplete backClose", "show",
 			"load Level", "touch Finish BikeCollisionBody", "click LevelComplete GoHome", "get BS_Menu.isNextLevelClicked", "show");
 		var show = Shows(output);
-		Assert.Contains("savepoint = (1, 1, 1)", show[0]);
 		Assert.Contains("https://share.example/level\nAnalytics stand-in: FBSHARE", show[0]);
 		Assert.Contains("Share stand-in: image Screenshot1", show[0]);
 		Assert.Contains("scene Level", show[0]);
@@ -125,13 +123,28 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void NewBikeStartsAtTheCheckpointOrAtThePlayerPosition()
+	public void NewBikeStartsAtTheCheckpointUntilALevelIsCompleted()
 	{
 		var show = Shows(Run(UserLevel, "click LevelParser getLevelDataAt 123456 true", "click Crashsetup resetBikea", "wait 0.1", "show",
-			"set tireCamSwitch.savedPoint true", "set tireCamSwitch.bikeposNew 40,3,0", "click Crashsetup resetBikea", "wait 0.1", "show"));
+			"set GameController.savepoint 200,5,0", "click Crashsetup resetBikea", "wait 0.1", "show",
+			"touch LevelComplete_End BikeCollisionBody", "wait 2", "click LevelParser getLevelDataAt 123456 true", "click Crashsetup resetBikea", "wait 0.1", "show"));
 		Assert.Single(Regex.Matches(show[0], "\nmodified_arj5_3_orgnew\\(Clone\\) \\(0, 2, 0\\)"));
 		Assert.Single(Regex.Matches(show[1], "\nmodified_arj5_3_orgnew\\(Clone\\) "));
-		Assert.Contains("(40, 3, 0)", Line(show[1], "modified_arj5_3_orgnew(Clone)"));
+		Assert.Contains("(200, 5, 0)", Line(show[1], "modified_arj5_3_orgnew(Clone)"));
+		Assert.Contains("(0, 2, 0)", Line(show[2], "modified_arj5_3_orgnew(Clone)"));
+	}
+
+	[Fact]
+	public void InTheEditorTheFailPageAndALadderWork()
+	{
+		var output = Run("load LevelEditor", "place Lader 20 0", "touch BikeCollider Lader", "show", "touch BikeCollider BikeCollisionBody", "show",
+			"set Motorcycle_Controller.crash true", "wait 1.6", "tap Moregames", "get GameController.Instance.Gamestatus", "click Levelfail backClose", "show");
+		var show = Shows(output);
+		Assert.Contains("in Lader", Line(show[0], "BikeBody"));
+		Assert.Contains("in modified_arj5_3_orgnew(Clone)", Line(show[1], "BikeBody"));
+		Assert.Contains("Gamestatus = \"Moregames\"", show[2]);
+		Assert.Contains("Gamestatus=\"Levelfail\"", Line(show[2], "GameController"));
+		Assert.DoesNotContain("Exception", output);
 	}
 
 	[Fact]
