@@ -160,7 +160,8 @@ static class Scenes
 		create.createLvlBtn.interactable = false;
 
 		var search = Obj<ConnectingPlayers>("ConnectingPlayers", active: false);
-		search.selectMultiplayerWorldRef = search.gameObject.AddComponent<SelectMultiPlayerWorld>();
+		search.selectMultiplayerWorldRef = Obj<SelectMultiPlayerWorld>("MultiPlayerWorlds");
+		search.selectMultiplayerWorldRef.connectingPlayersRef = search;
 		search.objectsType1 = Children(search.gameObject, "SearchPanel");
 		search.objectsType2 = Children(search.gameObject, "SearchYou", "SearchOpponent");
 		search.objectsType3 = Children(search.gameObject, "SearchShade");

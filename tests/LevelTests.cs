@@ -23,11 +23,11 @@ public class LevelTests
 	[Fact]
 	public void MultiplayerLevelSetsTheRaceDistanceToItsFinish()
 	{
-		var output = Run("set Menu_BikeMaster.IsMultiPlayer true", "set LevelsManager.levelToLoad 4", "load Level",
-			"get BikeUpgrade.Instance.FinalPosition", "get BikeUpgrade.Instance.distance");
-		Assert.Contains("FinalPosition = (500, 0, 0)", output);
-		Assert.Contains("distance = 500", output);
-		Assert.Contains("distance = 0", Run("load Level", "get BikeUpgrade.Instance.distance"));
+		var output = Run("set PlayerPrefs.World3Levels 5", "click MultiPlayerWorlds SelectWorld 3", "click UpgradePage GotoLevel",
+			"get BikeUpgrade.Instance.FinalPosition", "get BikeUpgrade.Instance.distance", "load MainMenu", "click LevelSelection Open",
+			"click UpgradePage GotoLevel", "get BikeUpgrade.Instance.distance");
+		Assert.Contains("FinalPosition = (500, 0, 0)\n> get BikeUpgrade.Instance.distance\nBikeUpgrade.Instance.distance = 500", output);
+		Assert.Contains("distance = 0", output);
 	}
 
 	[Fact]

@@ -133,8 +133,7 @@ public class MenuTests
 	[Fact]
 	public void MultiplayerSearchCountsTheFeeDownAndLoadsTheLevel()
 	{
-		var show = Shows(Run("click LevelSelection Open", "click LevelSelection OpenLevelSelection 4", "set Menu_BikeMaster.IsMultiPlayer true",
-			"click ConnectingPlayers Open", "show", "wait 1.2", "show", "click ConnectingPlayers CollectCoins", "wait 1.5", "show",
+		var show = Shows(Run("set PlayerPrefs.World4Levels 2", "click MultiPlayerWorlds SelectWorld 4", "show", "wait 1.2", "show", "click ConnectingPlayers CollectCoins", "wait 1.5", "show",
 			"wait 1.6", "show", "wait 1", "get BikeUpgrade.Instance.distance", "show"));
 		Assert.Contains("text=\"250\"", Line(show[0], "YourFee"));
 		Assert.Contains("SEARCHING.", Line(show[1], "ConnectText"));
@@ -142,14 +141,14 @@ public class MenuTests
 		Assert.Contains("text=\"125\"", Line(show[2], "OpponentFee"));
 		Assert.Contains("text=\"Connected\"", Line(show[3], "ConnectText"));
 		Assert.Contains("scene Level", show[4]);
-		Assert.Contains("distance = 100", show[3] + show[4]);
+		Assert.Contains("distance = 200", show[3] + show[4]);
 	}
 
 	[Fact]
 	public void DisconnectStopsTheSearch()
 	{
-		var show = Shows(Run("click LevelSelection OpenLevelSelection 3", "click ConnectingPlayers Open", "click ConnectingPlayers DisconnectAndClose",
-			"wait 2", "click ConnectingPlayers Open", "show"));
+		var show = Shows(Run("click MultiPlayerWorlds SelectWorld 3", "click ConnectingPlayers DisconnectAndClose",
+			"wait 2", "click MultiPlayerWorlds SelectWorld 3", "show"));
 		Assert.Contains("text=\"\"", Line(show[0], "ConnectText"));
 		Assert.Contains("text=\"100\"", Line(show[0], "YourFee"));
 	}
