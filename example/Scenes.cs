@@ -19,6 +19,7 @@ static class Scenes
 		for (int i = 1; i <= 5; i++) Engine.resources["WorldTexture_" + i] = new Texture2D { name = "WorldTexture_" + i };
 		var tile = Obj("Createlvlgroup");
 		tile.AddComponent<prevCreated>();
+		tile.AddComponent<Collider>();
 		Engine.resources["Createlvlgroup"] = Engine.Asset(tile);
 		Engine.resources["modified_arj5_3_orgnew"] = Engine.Asset(Bike());
 		var lader = Solid("Lader", tag: "Lader");

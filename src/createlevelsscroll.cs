@@ -11,6 +11,8 @@ public class createlevelsscroll : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		mee=this;
+		// The popup lists the saved levels when it first opens in this scene.
+		setCreatedItems();
 	}
 	public void setCreatedItems()
 	{

@@ -7,4 +7,12 @@ public class prevCreated : MonoBehaviour
 	public static string overwriteLevelName = string.Empty;
 	// The code of the saved level that this tile stands for.
 	public string levelName;
+
+	// A tap opens this level in the editor, where its saves overwrite its code.
+	void OnMouseDown ()
+	{
+		lvledit = true;
+		overwriteLevelName = levelName;
+		LevelParser.mee.getLevelDataAt (levelName, true);
+	}
 }

@@ -37,6 +37,29 @@ public class EditorTests
 	}
 
 	[Fact]
+	public void ASecondNewLevelGetsItsOwnCodeAndATileReopensTheFirstForEditing()
+	{
+		var output = Run(Then("touch LevelComplete_End BikeCollisionBody", "wait 2", "click LevelEditorController Continue_UserLevel",
+			"click CreateNewLevel Open", "type LevelName Bob", "click CreateNewLevel SelectedDistance 1000", "click CreateNewLevel OpenEditor",
+			"place ramp 40 -2", "touch LevelComplete_End BikeCollisionBody", "wait 2", "click LevelEditorController Continue_UserLevel",
+			"click CreatedLevels Open", "show", "tap tile1", "show", "place loop 60 -1", "touch LevelComplete_End BikeCollisionBody", "show"));
+		var codes = Regex.Matches(output, "New file saving...(\\d{6})").Select(m => m.Groups[1].Value).ToArray();
+		var show = Shows(output);
+		Assert.Equal(2, codes.Distinct().Count());
+		Assert.Contains("PlayerPrefs createulevels = \"" + codes[0] + "_" + codes[1] + "\"", show[0]);
+		Assert.Contains("PlayerPrefs " + codes[0] + "uname = \"Ann\"", show[0]);
+		Assert.Contains("PlayerPrefs " + codes[1] + "lvldistance = 3", show[0]);
+		Assert.Contains("PlayerPrefs " + codes[1] + "uname = \"Bob\"", show[0]);
+		Assert.Contains("levelName=\"" + codes[0] + "\"", Line(show[0], "tile1"));
+		Assert.Contains("levelName=\"" + codes[1] + "\"", Line(show[0], "tile2"));
+		Assert.Contains("scene LevelEditor", show[1]);
+		Assert.Contains("(12, -3, 0)", Line(show[1], "loop"));
+		Assert.Contains("Same file saving Overwrite", show[2]);
+		Assert.Contains("PlayerPrefs " + codes[0] + " = \"<levels skyno='0_2'><el name='ramp' xx='5' yy='-8' rotz='30' /><el name='loop' xx='12' yy='-3' rotz='0' /><el name='loop' xx='60' yy='-1' rotz='0' /></levels>\"", show[2]);
+		Assert.Contains("PlayerPrefs " + codes[1] + " = \"<levels skyno='0_3'><el name='ramp' xx='40' yy='-2' rotz='0' /></levels>\"", show[2]);
+	}
+
+	[Fact]
 	public void FinishInHelpModeMovesTheTutorialOnInstead()
 	{
 		var show = Shows(Run(Then("set Tutorialhelp.HelpMode true", "touch LevelComplete_End BikeCollisionBody", "wait 2", "show")));
@@ -51,7 +74,7 @@ public class EditorTests
 	public void TestRunFailGoesBackToEditingInTheEditorAndShowsTheFailPageInUserLevels()
 	{
 		var show = Shows(Run(Then("click LevelEditorController NotifyLevelFail", "show", "wait 1", "show", Level,
-			"set prevCreated.lvledit false", "click LevelParser getLevelDataAt 123456 true", "click LevelEditorController NotifyLevelFail", "show")));
+			"click LevelParser getLevelDataAt 123456 true", "click LevelEditorController NotifyLevelFail", "show")));
 		Assert.Empty(Line(show[0], "modified_arj5_3_orgnew(Clone)"));
 		Assert.NotEmpty(Line(show[0], "EditControls"));
 		Assert.Empty(Line(show[0], "LevelFail"));
@@ -68,11 +91,12 @@ public class EditorTests
 	[Fact]
 	public void PublishShowsTheCodeAndMarksTheLevelPublished()
 	{
-		var show = Shows(Run(Then("set prevCreated.lvledit true", "set prevCreated.overwriteLevelName 246810",
-			"touch LevelComplete_End BikeCollisionBody", "wait 2", "click LevelComplete Publish", "show")));
-		Assert.Contains("text=\"246810\"", Line(show[0], "PublishedCode"));
-		Assert.Contains("PlayerPrefs createulevels = \"246810\"", show[0]);
-		Assert.Contains("PlayerPrefs 246810ispublished = \"true\"", show[0]);
+		var output = Run(Then("touch LevelComplete_End BikeCollisionBody", "wait 2", "click LevelComplete Publish", "show"));
+		string code = Regex.Match(output, "New file saving...(\\d{6})").Groups[1].Value;
+		var show = Shows(output);
+		Assert.Contains("text=\"" + code + "\"", Line(show[0], "PublishedCode"));
+		Assert.Contains("PlayerPrefs createulevels = \"" + code + "\"", show[0]);
+		Assert.Contains("PlayerPrefs " + code + "ispublished = \"true\"", show[0]);
 		Assert.Empty(Line(show[0], "LoadingScreen"));
 	}
 

@@ -98,8 +98,7 @@ public class MenuTests
 	[Fact]
 	public void CreatedLevelsListTheSavedCodesAndOfferTheTutorialOnce()
 	{
-		var output = Run("set PlayerPrefs.createulevels 123456_a_654321", "click CreatedLevels Open",
-			"click CreatedLevelsScroll setCreatedItems", "show", "click CreatedLevels OpenCreateNewPop", "click CreateNewLevel Back",
+		var output = Run("set PlayerPrefs.createulevels 123456_a_654321", "click CreatedLevels Open", "show", "click CreatedLevels OpenCreateNewPop", "click CreateNewLevel Back",
 			"click CreatedLevels OpenCreateNewPop", "show", "click CreateNewLevel Back", "click CreatedLevels Back", "show");
 		var show = Shows(output);
 		Assert.Contains("levelName=\"123456\"", Line(show[0], "tile1"));
