@@ -140,6 +140,7 @@ static class Scenes
 		daily.timeTxt = Label("DailyTime", daily.gameObject);
 
 		var userLevels = Obj<UserLevels_BM>("UserLevels", active: false);
+		userLevels.levelCode = Obj<InputField>("LevelCode", userLevels.gameObject);
 		var created = Obj<CreatedLevels_BM>("CreatedLevels", active: false);
 		var create = Obj<CreateNewLevel_BM>("CreateNewLevel", active: false);
 		created.userLevelsScript = userLevels;

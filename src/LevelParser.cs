@@ -136,6 +136,7 @@ public class LevelParser : MonoBehaviour
 		XmlDocument xmlDoc = new XmlDocument ();
 		xmlDoc.XmlResolver = null;
 		xmlDoc.LoadXml (Encoding.UTF8.GetString (data));
+		StartCoroutine (hitCountPlay (levelpath));
 		parseLevelXMAndLCreateObjs (xmlDoc);
 	}
 
@@ -561,6 +562,7 @@ public class LevelParser : MonoBehaviour
 			{ "caption", "Stunt Man 3D -New Bike Racing Game" },
 			{ "description", "Can you Play my created level in stuntman 3D -New Bike Racing Game" }
 		};
+		gameConfigs.mee.ShareNativePopup ((string)postFeedParams ["link"], (string)postFeedParams ["name"], (string)postFeedParams ["description"], (string)postFeedParams ["picture"]);
 	}
 	
 	IEnumerator getCurrentVerion(){

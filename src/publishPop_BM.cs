@@ -14,4 +14,9 @@ public class publishPop_BM : MonoBehaviour
 	{
 		codeText.text = code;
 	}
+
+	public void ShareCode ()
+	{
+		LevelParser.shareMyLevelCode (codeText.text);
+	}
 }

@@ -91,12 +91,13 @@ public class EditorTests
 	[Fact]
 	public void PublishShowsTheCodeAndMarksTheLevelPublished()
 	{
-		var output = Run(Then("touch LevelComplete_End BikeCollisionBody", "wait 2", "click LevelComplete Publish", "show"));
+		var output = Run(Then("touch LevelComplete_End BikeCollisionBody", "wait 2", "click LevelComplete Publish", "click PublishPopup ShareCode", "show"));
 		string code = Regex.Match(output, "New file saving...(\\d{6})").Groups[1].Value;
 		var show = Shows(output);
 		Assert.Contains("text=\"" + code + "\"", Line(show[0], "PublishedCode"));
 		Assert.Contains("PlayerPrefs createulevels = \"" + code + "\"", show[0]);
 		Assert.Contains("PlayerPrefs " + code + "ispublished = \"true\"", show[0]);
+		Assert.Contains("Share stand-in: My Level code: " + code, show[0]);
 		Assert.Empty(Line(show[0], "LoadingScreen"));
 	}
 
@@ -131,21 +132,22 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void PublishedLevelPlaysFromTheServerAndAnEditedOneOpensTheEditor()
+	public void PublishedLevelPlaysByTheCodeTypedOnTheUserLevelsPageAndCountsItsPlays()
 	{
-		var show = Shows(Run(Then("set prevCreated.lvledit true", "set prevCreated.overwriteLevelName 246810", "touch LevelComplete_End BikeCollisionBody",
-			"click LevelComplete Publish", "click LevelParser getLevelDataAt 246810 false", "show",
-			"set prevCreated.lvledit false", "click LevelParser getLevelDataAt 246810 false", "show",
-			"click LevelParser getLevelDataAt 135791 false", "show")));
-		Assert.Contains("scene LevelEditor", show[0]);
-		Assert.Contains("(5, -8, 0) angle=30", Line(show[0], "ramp"));
-		Assert.Contains("scene LEVEL_USERS", show[1]);
-		Assert.Contains("(500, 0, 0)", Line(show[1], "LevelComplete_End"));
-		Assert.NotEmpty(Line(show[1], "loop"));
-		Assert.Contains("ulevelss = \"246810\"", show[1]);
-		Assert.Contains("Toast: Level 135791 not found", show[2]);
-		Assert.Contains("scene LEVEL_USERS", show[2]);
-		Assert.Empty(Line(show[2], "LoadingScreen"));
+		var output = Run(Level, "set PlayerPrefs.createulevels 123456_", "click CreatedLevels Open", "tap tile1", "touch LevelComplete_End BikeCollisionBody",
+			"click LevelComplete Publish", "click LevelEditorController Continue_UserLevel", "set PlayerPrefs.123456 gone", "type LevelCode 123456",
+			"click UserLevels PlayLevelByCode", "show", "click LevelEditorController Continue_UserLevel", "type LevelCode 123456", "click UserLevels PlayLevelByCode",
+			"click LevelEditorController Continue_UserLevel", "type LevelCode 135791", "click UserLevels PlayLevelByCode", "show");
+		var show = Shows(output);
+		Assert.Contains("Play count stand-in: level 123456 played 1 times\nadded play count", show[0]);
+		Assert.Contains("scene LEVEL_USERS", show[0]);
+		Assert.Contains("(12, -20, 0) angle=45", Line(show[0], "loop"));
+		Assert.Contains("(1000, 0, 0)", Line(show[0], "LevelComplete_End"));
+		Assert.Contains("Play count stand-in: level 123456 played 2 times", show[1]);
+		Assert.Contains("Toast: Level 135791 not found", show[1]);
+		Assert.Contains("scene MainMenu", show[1]);
+		Assert.NotEmpty(Line(show[1], "UserLevels"));
+		Assert.Empty(Line(show[1], "LoadingScreen"));
 	}
 
 	[Fact]
