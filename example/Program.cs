@@ -41,6 +41,7 @@ static class Program
 				case "type": Type(Find(w[1]), Rest(line, 2)); break;
 				case "tap": Tap(Find(w[1])); break;
 				case "touch": Touch(Find(w[1]), Find(w[2])); break;
+				case "drag": Drag(Find(w[1]), float.Parse(w[2])); break;
 				case "place": Place(w[1], float.Parse(w[2]), float.Parse(w[3]), w.Length > 4 ? float.Parse(w[4]) : 0); break;
 				case "set": Set(w[1], Rest(line, 2)); break;
 				case "get": Console.WriteLine(w[1] + " = " + Show(Member(w[1], null))); break;
@@ -97,6 +98,21 @@ static class Program
 		if (gui && !new Rect(0, 0, Screen.width, Screen.height).Contains(Input.mousePosition)) throw new ArgumentException(g.name + " is off the screen");
 		Engine.pointed = g;
 		Engine.Send(g, "OnMouseDown");
+	}
+
+	/// <summary>A press over the object, the pointer moved DX pixels to the right over five frames, and a release.</summary>
+	static void Drag(GameObject g, float dx)
+	{
+		Tap(g);
+		Engine.Step(frame);
+		Engine.pointed = null;
+		Engine.held = true;
+		for (int i = 0; i < 5; i++)
+		{
+			Input.mousePosition.x += dx / 5;
+			Engine.Step(frame);
+		}
+		Engine.held = false;
 	}
 
 	/// <summary>The other object's collider enters this one, as the physics reports it.</summary>

@@ -63,9 +63,9 @@ public class CreateLevelButtons_BM : MonoBehaviour
         LockTiles();
         sliderScriptRef.isReady = true;
 
-        // Scrolls to minus spaceBetween times the selected level. For example, level 3 gives x =
-        // -15.
-        currentLevelDistance = -spaceBetween * LevelSelection_BikeMaster.SelectedLevel;
+        // Scrolls the selected level under the marker, where tile 1 starts. For example, level 3
+        // gives x = -10.
+        currentLevelDistance = -spaceBetween * (LevelSelection_BikeMaster.SelectedLevel - 1);
         Vector3 _new = sliderScriptRef.Slider.transform.position;
         _new.x = currentLevelDistance;
         sliderScriptRef.Slider.transform.position = _new;

@@ -33,7 +33,7 @@ public class LevelSObject : MonoBehaviour
 		canCheck = true;
 	}
 	
-	void LateUpdateA ()
+	void LateUpdate ()
 	{
 		if(!canCheck)
 			return;

@@ -33,32 +33,35 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void LevelStripLocksLevelsAboveProgressAndPlaysAnUnlockedOne()
+	public void LevelStripOpensOnTheProgressAndADragPicksAnotherLevel()
 	{
-		var output = Run("set PlayerPrefs.World1Levels 3", "click LevelSelection Open", "click LevelStrip Open",
-			"wait 1", "show", "click LevelStrip OpenUpgrade", "show", "click UpgradePage GotoLevel", "get LevelsManager.levelToLoad", "show");
+		var output = Run("set PlayerPrefs.World1Levels 3", "click LevelSelection Open", "click LevelStrip Open", "wait 1", "show",
+			"drag Slider 240", "wait 1", "click LevelStrip OpenUpgrade", "show", "click UpgradePage GotoLevel", "get LevelsManager.levelToLoad", "show");
 		var show = Shows(output);
 		Assert.Contains("overrideSprite=WorldTitle1", Line(show[0], "Title"));
-		Assert.Contains("(-15, 0, 0) in LevelStrip | SliderControllerNew maxLeft=-70", Line(show[0], "Slider"));
+		Assert.Contains("(-10, 0, 0) in LevelStrip | SliderControllerNew maxLeft=-70", Line(show[0], "Slider"));
 		Assert.Contains("isLock=0 | TextMesh text=\"1\"", Line(show[0], "Tile"));
 		Assert.Contains("isLock=0 | TextMesh text=\"3\"", show[0]);
 		Assert.Contains("isLock=1 | TextMesh text=\"4\"", show[0]);
 		Assert.Contains("isLock=1 | TextMesh text=\"15\"", show[0]);
 		Assert.Contains("interactable=True", Line(show[0], "Play"));
 		Assert.NotEmpty(Line(show[1], "UpgradePage"));
-		Assert.Contains("levelToLoad = 2", show[2]);
-		Assert.NotEmpty(Line(show[2], "Level3(Clone)"));
+		Assert.Contains("levelToLoad = 1", show[2]);
+		Assert.NotEmpty(Line(show[2], "Level2(Clone)"));
 	}
 
 	[Fact]
-	public void LockedLevelKeepsPlayAndUpgradeShutAndEachWorldLocksAnew()
+	public void LockedLevelKeepsPlayAndUpgradeShutTheDragStopsAtTheEndsAndEachWorldLocksAnew()
 	{
-		var show = Shows(Run("click LevelSelection Open", "click LevelStrip Open", "set LevelSelection_BikeMaster.SelectedLevel 2",
-			"wait 1", "click LevelStrip OpenUpgrade", "show", "click LevelStrip Close", "set PlayerPrefs.World2Levels 2",
-			"click LevelSelection OpenLevelSelection 2", "click LevelStrip Open", "wait 1", "show"));
+		var output = Run("click LevelSelection Open", "click LevelStrip Open", "wait 1", "drag Slider -240", "wait 1", "click LevelStrip OpenUpgrade", "show",
+			"drag Slider -5000", "wait 0.6", "get LevelSelection_BikeMaster.SelectedLevel", "drag Slider 5000", "wait 0.6", "get LevelSelection_BikeMaster.SelectedLevel",
+			"drag Slider -240", "click LevelStrip Close", "set PlayerPrefs.World2Levels 2", "click LevelSelection OpenLevelSelection 2", "click LevelStrip Open", "wait 1", "show");
+		var show = Shows(output);
+		Assert.Contains("SelectedLevel 2 stats 1", show[0]);
 		Assert.Contains("interactable=False", Line(show[0], "Play"));
 		Assert.Empty(Line(show[0], "UpgradePage"));
-		Assert.Contains("isLock=1 | TextMesh text=\"2\"", show[0]);
+		Assert.Contains("SelectedLevel = 15\n", show[1]);
+		Assert.Contains("SelectedLevel = 1\n", show[1]);
 		Assert.Contains("interactable=True", Line(show[1], "Play"));
 		Assert.Contains("isLock=0 | TextMesh text=\"2\"", show[1]);
 		Assert.Contains("overrideSprite=WorldTitle2", Line(show[1], "Title"));

@@ -135,7 +135,9 @@ namespace UnityEngine
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		public static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		public static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
+		/// <summary>The object pressed this frame, and whether the mouse button is held down after it.</summary>
 		public static GameObject pointed;
+		public static bool held;
 		public static bool building;
 		internal static readonly List<Timer> invokes = new List<Timer>();
 		internal static readonly List<Coroutine> routines = new List<Coroutine>();
@@ -353,6 +355,8 @@ namespace UnityEngine
 				if (!t.owner.destroyed) Call(t.owner, t.method);
 			}
 			foreach (var r in routines.ToList()) Resume(r);
+			foreach (var b in Active(objects))
+				if (!b.destroyed && b.on && b.started && b.gameObject.activeInHierarchy) Call(b, "LateUpdate");
 		}
 	}
 }

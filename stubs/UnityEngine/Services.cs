@@ -57,6 +57,7 @@ namespace UnityEngine
 	{
 		public static Vector3 mousePosition;
 		public static bool GetMouseButtonDown(int button) { return button == 0 && Engine.pointed != null; }
+		public static bool GetMouseButton(int button) { return button == 0 && (Engine.pointed != null || Engine.held); }
 	}
 
 	public static class Physics
@@ -85,6 +86,12 @@ namespace UnityEngine
 	{
 		public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.tag == "MainCamera"); } }
 		public Ray ScreenPointToRay(Vector3 position) { return new Ray(); }
+		/// <summary>An orthographic view ten units high, centred on the camera.</summary>
+		public Vector3 ScreenToWorldPoint(Vector3 position)
+		{
+			float unit = Screen.height / 10f;
+			return transform.position + new Vector3((position.x - Screen.width / 2f) / unit, (position.y - Screen.height / 2f) / unit, position.z);
+		}
 	}
 	public class GUILayer : Behaviour { }
 	public class GUIStyle { }
