@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's object model and frame loop, written from what this project's
-// scripts call: objects and components with Awake, OnEnable, Start, Update and OnDisable, Invoke,
-// coroutines, Instantiate and scene loads. Engine is the host's side: scenes, resources, frames.
+// scripts call: objects and components with Awake, OnEnable, Start, Update, LateUpdate and
+// OnDisable, Invoke, coroutines, Instantiate and scene loads. Engine is the host's side: scenes, resources, frames.
 using System;
 using System.Collections;
 using System.Collections.Generic;
