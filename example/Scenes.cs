@@ -309,7 +309,7 @@ static class Scenes
 		FailPage();
 		Obj("Playerpos", y: 2);
 		Object.Instantiate(Resources.Load("modified_arj5_3_orgnew"), new Vector3(0, 2, 0), Quaternion.identity);
-		Solid("Lader", x: 20, tag: "Lader").AddComponent<pingPongMove>().MakeParent = true;
+		Object.Instantiate(Resources.Load("OBJECTS/Lader"), new Vector3(20, 0, 0), Quaternion.identity).name = "Lader";
 		Solid("FixedLader", x: 30, tag: "Lader").AddComponent<pingPongMove>();
 		Solid("Obstacle", x: 40, tag: "Wipeout_Obs");
 		Solid("Ground", y: -1);

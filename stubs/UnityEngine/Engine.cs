@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's object model and frame loop, written from what this project's
 // scripts call: objects and components with Awake, OnEnable, Start, Update, LateUpdate and
-// OnDisable, Invoke, coroutines, Instantiate and scene loads. Engine is the host's side: scenes, resources, frames.
+// OnDisable, Invoke, coroutines, Instantiate and scene loads. Engine is the host's side: scenes,
+// resources, frames.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -340,8 +341,7 @@ namespace UnityEngine
 			var live = Active(objects);
 			foreach (var b in live)
 				if (!b.destroyed && b.on && !b.started && b.gameObject.activeInHierarchy) { b.started = true; Call(b, "Start"); }
-			foreach (var b in live)
-				if (!b.destroyed && b.on && b.started && b.gameObject.activeInHierarchy) Call(b, "Update");
+			foreach (var b in live) if (Running(b)) Call(b, "Update");
 			// Physics, as far as the scripts see it: bodies fall under gravity.
 			foreach (var body in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps.OfType<Rigidbody>()).ToList())
 			{
@@ -355,8 +355,8 @@ namespace UnityEngine
 				if (!t.owner.destroyed) Call(t.owner, t.method);
 			}
 			foreach (var r in routines.ToList()) Resume(r);
-			foreach (var b in Active(objects))
-				if (!b.destroyed && b.on && b.started && b.gameObject.activeInHierarchy) Call(b, "LateUpdate");
+			foreach (var b in Active(objects)) if (Running(b)) Call(b, "LateUpdate");
 		}
+		static bool Running(Behaviour b) { return !b.destroyed && b.on && b.started && b.gameObject.activeInHierarchy; }
 	}
 }
