@@ -101,6 +101,8 @@ public class CreateNewLevel_BM : MonoBehaviour
         PlayerPrefs.SetString(PlayerPrefManager.Last_UserName, playerNametext);
         // A new level is no edit of a saved one, so its first save draws a code of its own.
         prevCreated.lvledit = false;
+        // Nor does it start with the objects of the level opened last.
+        LevelParser.allnodes = new System.Xml.XmlDocument ().ChildNodes;
 
 		//Alert if it is the first time//
 		if (PlayerPrefs.GetString ("Onceshow", "false") == "false") {

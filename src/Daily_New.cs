@@ -17,7 +17,7 @@ public class Daily_New : MonoBehaviour {
         // No stored deadline means the challenge is available now.
         if (PlayerPrefManager.getStrVal(PlayerPrefManager.dailyCTime, string.Empty) == string.Empty)
         {
-            DailyChallengeTimer.DailyChallangeActive = true;
+            LevelParser.dialychallenge = true;
         }
         else
         {
@@ -50,12 +50,12 @@ public class Daily_New : MonoBehaviour {
         // from now.
         if (remainingTime.TotalHours <= 0)
         {
-            DailyChallengeTimer.DailyChallangeActive = true;
+            LevelParser.dialychallenge = true;
             PlayerPrefManager.setStrVal(PlayerPrefManager.dailyCTime, DateTime.Now.AddDays(1).ToString());
         }
         else
         {
-            DailyChallengeTimer.DailyChallangeActive = false;
+            LevelParser.dialychallenge = false;
             // Unpadded hours, minutes and seconds, for example 5:3:9. Days are dropped, and Hours
             // wraps at 24.
             timeTxt.text = remainingTime.Hours + ":" + remainingTime.Minutes + ":" + remainingTime.Seconds;

@@ -39,7 +39,7 @@ public class LevelParser : MonoBehaviour
 	public UnityEngine.GUITexture publishpopup;
 	public UnityEngine.GUITexture publishpopupokbtn;
 	public Material[] skybox;
-	private static XmlNodeList allnodes = new XmlDocument ().ChildNodes;
+	public static XmlNodeList allnodes = new XmlDocument ().ChildNodes;
 
 	private string countPlayedURL = "http://game-levels.example/levels/totalplayed.php?levelname=";
 	private string versioncheckurl = "http://game-levels.example/levels/currentversion.php";

@@ -60,6 +60,20 @@ public class EditorTests
 	}
 
 	[Fact]
+	public void ANewLevelStartsWithoutTheObjectsOfTheLevelOpenedBefore()
+	{
+		var output = Run(Level, "click LevelParser getLevelDataAt 123456 true", "click LevelEditorController GoHome", "click CreateNewLevel Open",
+			"type LevelName Nia", "click CreateNewLevel OpenEditor", "click CreateNewLevel Closeseethetut", "show", "place ramp 40 -2",
+			"touch LevelComplete_End BikeCollisionBody", "show");
+		var show = Shows(output);
+		string code = Regex.Match(output, "New file saving...(\\d{6})").Groups[1].Value;
+		Assert.Contains("scene LevelEditor", show[0]);
+		Assert.Empty(Line(show[0], "ramp"));
+		Assert.Empty(Line(show[0], "loop"));
+		Assert.Contains("PlayerPrefs " + code + " = \"<levels skyno='2_3'><el name='ramp' xx='40' yy='-2' rotz='0' /></levels>\"", show[1]);
+	}
+
+	[Fact]
 	public void FinishInHelpModeMovesTheTutorialOnInstead()
 	{
 		var show = Shows(Run(Then("set Tutorialhelp.HelpMode true", "touch LevelComplete_End BikeCollisionBody", "wait 2", "show")));
@@ -197,9 +211,11 @@ public class EditorTests
 	[Fact]
 	public void DailyCountdownShowsOnTheTimer()
 	{
-		var show = Shows(Run("show", "set LevelParser.dialychallenge true", "wait 2.5", "show", "load LevelEditor", "wait 57", "show"));
-		Assert.Contains("text=\"0:0:0\"", Line(show[0], "CountDowntimer"));
-		Assert.Contains("text=\"23:59:57\"", Line(show[1], "CountDowntimer"));
+		var show = Shows(Run("wait 2.5", "show", "set PlayerPrefs.dailyCTime " + System.DateTime.Now.AddHours(5.5).ToString("yyyy-MM-dd HH:mm:ss"),
+			"load MainMenu", "show", "load LevelEditor", "wait 57", "show"));
+		Assert.Contains("text=\"23:59:57\"", Line(show[0], "CountDowntimer"));
+		Assert.Matches("text=\"5:29:5\\d\"", Line(show[1], "DailyTime"));
+		Assert.Matches("text=\"23:59:5[67]\"", Line(show[1], "CountDowntimer"));
 		Assert.Contains("text=\"23:58:59\"", Line(show[2], "CountDowntimer"));
 	}
 }

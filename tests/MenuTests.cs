@@ -79,11 +79,9 @@ public class MenuTests
 	[Fact]
 	public void DailyChallengeIsAvailableUntilADeadlineIsSet()
 	{
-		var show = Shows(Run("get DailyChallengeTimer.DailyChallangeActive", "show", "click Daily ValidateDailyTime",
-			"get DailyChallengeTimer.DailyChallangeActive", "show"));
-		Assert.Contains("DailyChallangeActive = True", show[0]);
+		var show = Shows(Run("show", "click Daily ValidateDailyTime", "show"));
+		Assert.Contains("text=\"23:59:60\"", Line(show[0], "CountDowntimer"));
 		Assert.DoesNotContain("dailyCTime", show[0]);
-		Assert.Contains("DailyChallangeActive = False", show[1]);
 		Assert.Matches("text=\"23:59:5\\d\"", Line(show[1], "DailyTime"));
 		Assert.Contains("PlayerPrefs dailyCTime", show[1]);
 	}
@@ -91,10 +89,10 @@ public class MenuTests
 	[Fact]
 	public void DailyChallengeComesBackWhenItsDeadlinePassesWithANewDeadline()
 	{
-		var show = Shows(Run("set PlayerPrefs.dailyCTime 2000-01-01 00:00:00", "load MainMenu",
-			"get DailyChallengeTimer.DailyChallangeActive", "show"));
-		Assert.Contains("DailyChallangeActive = True", show[0]);
-		Assert.Matches("PlayerPrefs dailyCTime = \"[^\"]*20[2-9]\\d", show[0]);
+		var show = Shows(Run("wait 5", "set PlayerPrefs.dailyCTime " + System.DateTime.Now.AddHours(-3).ToString("yyyy-MM-dd HH:mm:ss"),
+			"load MainMenu", "wait 1", "show"));
+		Assert.Contains("text=\"23:59:59\"", Line(show[0], "CountDowntimer"));
+		Assert.Contains("PlayerPrefs dailyCTime = \"" + System.DateTime.Now.AddDays(1).ToString().Substring(0, 6), show[0]);
 		Assert.Contains("text=\"\"", Line(show[0], "DailyTime"));
 	}
 
