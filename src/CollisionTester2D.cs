@@ -32,6 +32,7 @@ public class CollisionTester2D : MonoBehaviour
     void Update()
     {
         front_collided = false;
+        rear_collided = false;
 
     }
 }

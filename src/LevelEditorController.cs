@@ -112,9 +112,12 @@ public class LevelEditorController : MonoBehaviour {
 	void levelCompleted()
 	{
 		Debug.Log ("editor complete....");
+		// The summary sets LvlScore before it is added to the stored total.
+		if (Application.loadedLevelName == "LEVEL_USERS") 
+		{
+			DisplaySummary ();
+		}
 		TotalScore = PlayerPrefManager.getIntVal (PlayerPrefManager.totalScore, 0);
-		// LvlScore is set only by DisplaySummary, which runs later in this method, so a fresh
-		// controller adds 0 here. The summary shows the total plus the new score.
 		TotalScore += LvlScore;
 		PlayerPrefManager.setIntVal (PlayerPrefManager.totalScore, TotalScore);
 		if(SoundManager.obj != null)
@@ -131,10 +134,6 @@ public class LevelEditorController : MonoBehaviour {
 		}
 		StopCamera ();
 		Debug.Log ("--- totalLevelUnlocked" + PlayerPrefManager.getIntVal (PlayerPrefManager.levelsUnlocked, 1));
-		if (Application.loadedLevelName == "LEVEL_USERS") 
-		{
-			DisplaySummary ();
-		}
 		Invoke ("RunActionsLC", gameConfigs.LcAdDelay);
 		if(Application.loadedLevelName == "LevelEditor" && LevelParser.mee != null)
 		{

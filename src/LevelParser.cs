@@ -7,6 +7,7 @@ using System.Xml.Serialization;
 using System;
 using System.Net;
 using System.Text;
+using System.Globalization;
 
 
 using System.Linq;
@@ -185,8 +186,8 @@ public class LevelParser : MonoBehaviour
 			
 			// Each "el" node needs name, xx, yy and rotz; name must match a prefab under
 			// Resources/OBJECTS.
-			GameObject obj = Instantiate (Resources.Load ("OBJECTS/" + obj_id), new Vector3 (float.Parse (xx), float.Parse (yy), 0), Quaternion.identity) as GameObject;
-			obj.transform.eulerAngles = new Vector3 (0, 0, float.Parse (rotzz));
+			GameObject obj = Instantiate (Resources.Load ("OBJECTS/" + obj_id), new Vector3 (float.Parse (xx, CultureInfo.InvariantCulture), float.Parse (yy, CultureInfo.InvariantCulture), 0), Quaternion.identity) as GameObject;
+			obj.transform.eulerAngles = new Vector3 (0, 0, float.Parse (rotzz, CultureInfo.InvariantCulture));
 			obj.name = obj_id;
 			MainView.allobjs.Add (obj);
 			
@@ -419,8 +420,8 @@ public class LevelParser : MonoBehaviour
 		foreach (GameObject gob in MainView.allobjs) {
 			// Skips entries whose objects were destroyed but remain in the list.
 			if (gob) {
-				xmlstrr += "<el name='" + gob.name + "' xx='" + gob.transform.position.x + "' yy='"
-						+ gob.transform.position.y + "' rotz='" + gob.transform.eulerAngles.z + "' />";
+				xmlstrr += "<el name='" + gob.name + "' xx='" + gob.transform.position.x.ToString (CultureInfo.InvariantCulture) + "' yy='"
+						+ gob.transform.position.y.ToString (CultureInfo.InvariantCulture) + "' rotz='" + gob.transform.eulerAngles.z.ToString (CultureInfo.InvariantCulture) + "' />";
 			}
 		}
 		xmlstrr = xmlstrr + "</levels>";
@@ -456,11 +457,11 @@ public class LevelParser : MonoBehaviour
 			min=min-1;
 		}
 			
-		// When minutes run out an hour is taken and minutes refill to 60; the hour stays at zero
-		// at the end.
+		// When minutes run out an hour is taken and minutes refill to 60, the last hour too; the
+		// hour stays at zero at the end.
 		if(min==0){
 			hou=hou-1;
-			if(hou<=0){
+			if(hou<0){
 				hou=0;
 			}
 			else{

@@ -31,9 +31,9 @@ public class Levelfail : MonoBehaviour {
 		Bg.SetActive (false);
 		Invoke ("adddelay", gameConfigs.LfAdDelay);
         Invoke("Enablebg", 0.5f);
-        // Adds a new AudioSource on every enable, and GetComponent then returns the first one
-        // added.
-        gameObject.AddComponent<AudioSource>();
+        // Adds an AudioSource on the first enable only; later enables play the same one.
+        if (GetComponent<AudioSource>() == null)
+            gameObject.AddComponent<AudioSource>();
         GetComponent<AudioSource>().Play();
         pauseBtn.SetActive(false);
 		retryReady = false ;

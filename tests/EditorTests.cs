@@ -143,6 +143,10 @@ public class EditorTests
 		Assert.Contains("(0, -50, 0)", Line(show[0], "Crash"));
 		Assert.Contains("PlayerPrefs ulevelss = \"123456\"", show[1]);
 		Assert.Single(Regex.Matches(show[1], "\nramp "));
+		var comma = RunIn("de_DE.UTF-8", Then("place ramp 5,5 -8,25", "touch LevelComplete_End BikeCollisionBody",
+			Level.Replace("'12'", "'12.5'"), "click LevelParser getLevelDataAt 123456 true", "show"));
+		Assert.Contains("<el name='ramp' xx='5.5' yy='-8.25' rotz='0' />", comma);
+		Assert.Contains("(12,5, -20, 0) angle=45", Line(Shows(comma)[0], "loop"));
 	}
 
 	[Fact]
@@ -175,6 +179,7 @@ public class EditorTests
 		Assert.InRange(score, 100, 499);
 		Assert.Contains("text=\"FLips :    0\"", Line(show[0], "Flips"));
 		Assert.Contains("text=\"Total Score :   " + score + "\"", Line(show[0], "TotalScore"));
+		Assert.Contains("PlayerPrefs totalScore = " + score, show[0]);
 		Assert.NotEmpty(Line(show[1], "EditorExitPopup"));
 		Assert.NotEmpty(Line(show[2], "EditControls"));
 		Assert.Empty(Line(show[2], "LevelComplete"));
@@ -212,10 +217,12 @@ public class EditorTests
 	public void DailyCountdownShowsOnTheTimer()
 	{
 		var show = Shows(Run("wait 2.5", "show", "set PlayerPrefs.dailyCTime " + System.DateTime.Now.AddHours(5.5).ToString("yyyy-MM-dd HH:mm:ss"),
-			"load MainMenu", "show", "load LevelEditor", "wait 57", "show"));
+			"load MainMenu", "show", "load LevelEditor", "wait 57", "show", "set LevelParser.mee.hou 1", "set LevelParser.mee.min 1",
+			"set LevelParser.mee.sec 2", "wait 2", "show"));
 		Assert.Contains("text=\"23:59:57\"", Line(show[0], "CountDowntimer"));
 		Assert.Matches("text=\"5:29:5\\d\"", Line(show[1], "DailyTime"));
 		Assert.Matches("text=\"23:59:5[67]\"", Line(show[1], "CountDowntimer"));
 		Assert.Contains("text=\"23:58:59\"", Line(show[2], "CountDowntimer"));
+		Assert.Contains("text=\"0:60:59\"", Line(show[3], "CountDowntimer"));
 	}
 }

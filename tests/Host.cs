@@ -14,8 +14,20 @@ static class Host
 	/// <summary>The commands typed into a host whose version server answers the version given.</summary>
 	public static string RunWith(string version, params string[] commands)
 	{
+		return Start(version, null, commands);
+	}
+
+	/// <summary>The commands typed into a host that runs in the culture given, as a player's device does.</summary>
+	public static string RunIn(string culture, params string[] commands)
+	{
+		return Start("", culture, commands);
+	}
+
+	static string Start(string version, string culture, string[] commands)
+	{
 		var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(System.AppContext.BaseDirectory, "Example.dll") + "\" " + version)
 		{ RedirectStandardInput = true, RedirectStandardOutput = true };
+		if (culture != null) start.Environment["LC_ALL"] = culture;
 		using (var p = Process.Start(start))
 		{
 			p.StandardInput.Write(string.Join("\n", commands) + "\n");

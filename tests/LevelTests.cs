@@ -172,7 +172,7 @@ public class LevelTests
 			"get CollisionTester2D.front_collided", "load BikeTestingScene", "wait 3", "show", "wait 3", "show", "wait 1", "tap resetbtn", "show",
 			"touch came Ground", "wait 0.5", "touch helmet Ground", "show");
 		var show = Shows(output);
-		Assert.Contains("rear_collided = True", show[0]);
+		Assert.Contains("rear_collided = False", show[0]);
 		Assert.Contains("front_collided = False", show[0]);
 		Assert.Contains("(0, -15.11, 0)", Line(show[0], "Cube"));
 		Assert.Contains("(0, 5, 0)", Line(show[1], "Cube"));
