@@ -78,13 +78,13 @@ public class LevelComplte_BikeMaster : MonoBehaviour {
         HomeBtn.gameObject.SetActive(true);
         // ScaleFrom starts the button at 0.9 local scale and springs it back to its set scale over
         // 0.5 s.
-        iTween.ScaleFrom(HomeBtn, iTween.Hash("x", 0.9f, "y", 0.9f, "time", 0.5f, "delay", 0.0f, "isLocal", true, "easeType", iTween.EaseType.easeOutElasticJalteria));
+        iTween.ScaleFrom(HomeBtn, iTween.Hash("x", 0.9f, "y", 0.9f, "time", 0.5f, "delay", 0.0f, "isLocal", true, "easeType", iTween.EaseType.easeOutElastic));
         RetryBtn.gameObject.SetActive(true);
-        iTween.ScaleFrom(RetryBtn, iTween.Hash("x", 0.9f, "y", 0.9f, "time", 0.5f, "delay", 0.0f, "isLocal", true, "easeType", iTween.EaseType.easeOutElasticJalteria));
+        iTween.ScaleFrom(RetryBtn, iTween.Hash("x", 0.9f, "y", 0.9f, "time", 0.5f, "delay", 0.0f, "isLocal", true, "easeType", iTween.EaseType.easeOutElastic));
         yield return new WaitForSeconds(0.8f);
 
         NextBtn.gameObject.SetActive(true);
-        iTween.ScaleFrom(NextBtn, iTween.Hash("x", 0.9f, "y", 0.9f, "time", 0.5f, "delay", 0.0f, "isLocal", true, "easeType", iTween.EaseType.easeOutElasticJalteria));
+        iTween.ScaleFrom(NextBtn, iTween.Hash("x", 0.9f, "y", 0.9f, "time", 0.5f, "delay", 0.0f, "isLocal", true, "easeType", iTween.EaseType.easeOutElastic));
     }
 
 	void Anim2()

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeInExpo, easeInOutBack, easeOutElasticJalteria }
+	public enum EaseType { linear, easeInExpo, easeInOutBack, easeOutElastic }
 
 	Hashtable args;
 	string kind;
