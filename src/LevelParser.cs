@@ -102,7 +102,7 @@ public class LevelParser : MonoBehaviour
 			xmlDoc.XmlResolver = null;
 			
 			xmlDoc.LoadXml (PlayerPrefs.GetString (levelpath));
-			parseLevelXMAndLCreateObjs (xmlDoc);
+			parseLevelXMLAndCreateObjs (xmlDoc);
 			
 		} else {
 			ShowLoading();
@@ -138,11 +138,11 @@ public class LevelParser : MonoBehaviour
 		xmlDoc.XmlResolver = null;
 		xmlDoc.LoadXml (Encoding.UTF8.GetString (data));
 		StartCoroutine (hitCountPlay (levelpath));
-		parseLevelXMAndLCreateObjs (xmlDoc);
+		parseLevelXMLAndCreateObjs (xmlDoc);
 	}
 
 
-	void parseLevelXMAndLCreateObjs (XmlDocument xmlDoc)
+	void parseLevelXMLAndCreateObjs (XmlDocument xmlDoc)
 	{
 		print ("level loaded and skyno before==" + Menu.skyboxnumber);
 		// Kept in a static so loadMyObjectsAfterSceneLoad can build the objects after the next
