@@ -1,13 +1,13 @@
 using UnityEngine;
 
 public class CheckCollider : MonoBehaviour {
-    GameObject _bikearent;
+    GameObject _bikeParent;
 	// Use this for initialization
 	void Start ()
 	{
         // Stores the bike's grandparent so it can be restored after the bike leaves a moving
         // ladder.
-        _bikearent = transform.parent.transform.parent.transform.gameObject;
+        _bikeParent = transform.parent.transform.parent.transform.gameObject;
 	}
 	
 	void OnTriggerEnter(Collider col)
@@ -25,11 +25,11 @@ public class CheckCollider : MonoBehaviour {
 			transform.parent.transform.parent = col.gameObject.transform;
 
 		}
-        else if ((transform.parent) && !GameController.isLevelCompleted && GameController.Instance.Gamestatus != "Levelfail" && _bikearent != null && transform.parent != null)
+        else if ((transform.parent) && !GameController.isLevelCompleted && GameController.Instance.Gamestatus != "Levelfail" && _bikeParent != null && transform.parent != null)
 		{
             // Any other trigger puts back the stored grandparent, but not after the level is
             // completed or failed.
-            transform.parent.transform.parent = _bikearent.transform;
+            transform.parent.transform.parent = _bikeParent.transform;
 
 		}
 

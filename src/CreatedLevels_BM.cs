@@ -66,11 +66,11 @@ public class CreatedLevels_BM : MonoBehaviour
 	public void createTutVideo()
 	{
 		// Reuses an existing WebView object instead of creating a second one.
-		GameObject U2 = GameObject.Find("WebView");
+		GameObject webView = GameObject.Find("WebView");
 		
-		if(U2 == null)
+		if(webView == null)
 		{
-			U2 = new GameObject("WebView");			
+			webView = new GameObject("WebView");			
 		}
 	}
 

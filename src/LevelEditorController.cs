@@ -37,7 +37,7 @@ public class LevelEditorController : MonoBehaviour {
 	public Text[] summaryTxts;
 	private int flips = 0 ;
 	private int LvlScore;
-	private float[] zpos = new float[] {3, 1.5f, 0, 3, 1.5f, 0};
+	private float[] xOffsets = new float[] {3, 1.5f, 0, 3, 1.5f, 0};
 
 	void Start()
 	{
@@ -190,11 +190,11 @@ public class LevelEditorController : MonoBehaviour {
 		GameObject eff = Instantiate (GameEffectsControler.instance.particleSystems [0])as GameObject;
 		// Subtracting -3 on y places the first effect 3 units above the finish point and 3 units
 		// left of it.
-		eff.transform.position = lcEffectsPos - new Vector3 (zpos [0], -3, 0);
-		// Spawns three end effects 0.5 s apart, at x offsets of 3, 1.5 and 0 from zpos.
+		eff.transform.position = lcEffectsPos - new Vector3 (xOffsets [0], -3, 0);
+		// Spawns three end effects 0.5 s apart, at x offsets of 3, 1.5 and 0 from xOffsets.
 		for (int i = 0; i < 3; i++) {
 			eff = Instantiate (GameEffectsControler.instance.EndParticleEffects [i])as GameObject;
-			eff.transform.position = lcEffectsPos - new Vector3 (zpos [i], 0, 0);
+			eff.transform.position = lcEffectsPos - new Vector3 (xOffsets [i], 0, 0);
 			yield return new WaitForSeconds (0.5f);
 		}
 	}

@@ -14,8 +14,8 @@ public class LevelSObject : MonoBehaviour
 	Vector3 orgPos;
 	bool canCheck;
 
-	Color col1;
-	Color col2;
+	Color unlockedColor;
+	Color lockedColor;
 
 	void Start ()
 	{
@@ -48,9 +48,9 @@ public class LevelSObject : MonoBehaviour
 		}
 
 		if (isLock == 1) {
-			skin.color = col2;
+			skin.color = lockedColor;
 		} else {
-			skin.color = col1;
+			skin.color = unlockedColor;
 		}
 	}
 	

@@ -38,18 +38,18 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 	void  OnEnable ()
 	{
 		print("uuuuuuuuuuuuuuuuuuuuuuuuuuuuuuuuuuuuuu");
-		foreach (GameObject tokenizedObj in objectsType1) {
+		foreach (GameObject obj in objectsType1) {
 			// MoveFrom starts each object offset by moveValue and animates it back to its placed
 			// position.
-			iTween.MoveFrom (tokenizedObj, iTween.Hash ("y", tokenizedObj.transform.position.y + moveValue, "time", 1));
+			iTween.MoveFrom (obj, iTween.Hash ("y", obj.transform.position.y + moveValue, "time", 1));
 		}
 
-		foreach (GameObject tokenizedObj in objectsType2) {
-			iTween.MoveFrom (tokenizedObj, iTween.Hash ("y", tokenizedObj.transform.position.y - moveValue, "time", 1));
+		foreach (GameObject obj in objectsType2) {
+			iTween.MoveFrom (obj, iTween.Hash ("y", obj.transform.position.y - moveValue, "time", 1));
 		}	
 
-		foreach (GameObject tokenizedObj in objectsType3) {
-			iTween.FadeFrom (tokenizedObj, iTween.Hash ("a", 0, "time", 0.5f));
+		foreach (GameObject obj in objectsType3) {
+			iTween.FadeFrom (obj, iTween.Hash ("a", 0, "time", 0.5f));
 		}	
 
 		// selectedWorld is 1-based against a 0-based sprite array.

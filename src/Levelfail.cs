@@ -18,7 +18,7 @@ public class Levelfail : MonoBehaviour {
     public static Levelfail Instance;
     private Sprite Spr1;
     public bool retryReady;
-    private int temp;
+    private int unlockTextTurn;
 	RaycastHit hit = new RaycastHit();
 
 	void Start () {
@@ -145,19 +145,19 @@ public class Levelfail : MonoBehaviour {
     public void ShowUnlockAllLevels()
     {
         UnLockAllLevelsAndBikesPage.SetActive(true);
-        // temp cycles 0, 1, 0, 1, so the text switches between levels and bikes on each call.
-        if(temp > 1)
+        // unlockTextTurn cycles 0, 1, 0, 1, so the text switches between levels and bikes on each call.
+        if(unlockTextTurn > 1)
         {
-            temp = 0;
+            unlockTextTurn = 0;
         }
-        if(temp == 0)
+        if(unlockTextTurn == 0)
         {
-            temp++;
+            unlockTextTurn++;
             UnlockAllBikesText.text = "Unlock All Levels";
         }
         else
         {
-            temp++;
+            unlockTextTurn++;
             UnlockAllBikesText.text = "Unlock All Bikes";
         }
 

@@ -19,16 +19,16 @@ public class createlevelsscroll : MonoBehaviour {
 	print("creating previous level box Items" +PlayerPrefs.GetString("createulevels"));
 		// Saved names are joined by '_'. Entries of two characters or fewer are skipped, including
 		// empties from leading or doubled separators.
-		string[] ss= PlayerPrefs.GetString("createulevels").Split('_');
-		for(int i=0;i<ss.Length;i++){
-			if(ss[i].Length>2){
+		string[] levelCodes= PlayerPrefs.GetString("createulevels").Split('_');
+		for(int i=0;i<levelCodes.Length;i++){
+			if(levelCodes[i].Length>2){
 		// Tiles are placed by their index in the split list, 1/5.3 apart, so skipped entries leave
 		// gaps.
 		GameObject tileNew=Instantiate(Resources.Load("Createlvlgroup"), new Vector3(0.01f+i/5.3f,0.01f,1), Quaternion.identity)as GameObject;
 			tileNew.name="tile"+(i+1);
 			tileNew.transform.parent = createbuttonsholder.transform;
-			print(tileNew+"ffff"+ss[i]+"iteams");
-			tileNew.GetComponent<prevCreated>().levelName=ss[i];
+			print(tileNew+"ffff"+levelCodes[i]+"iteams");
+			tileNew.GetComponent<prevCreated>().levelName=levelCodes[i];
 			
 		}
 		}
