@@ -56,7 +56,6 @@ public class LevelComplte_BikeMaster : MonoBehaviour {
 	/// </summary>
 	void OnEnable()
 	{
-        float time = 0.5f;
         StartCoroutine(activateBtns());
         // Resets the stored checkpoint so the next play does not resume from a checkpoint in this
         // level.

@@ -187,13 +187,13 @@ public class LevelEditorController : MonoBehaviour {
 
 	IEnumerator showLevelCompAnim ()
 	{
-		GameObject eff = Instantiate (GameEffectsControler.instance.particleSystems [0])as GameObject;
+		GameObject eff = Instantiate (GameEffectsControler.instance.particleSystems [0]);
 		// Subtracting -3 on y places the first effect 3 units above the finish point and 3 units
 		// left of it.
 		eff.transform.position = lcEffectsPos - new Vector3 (xOffsets [0], -3, 0);
 		// Spawns three end effects 0.5 s apart, at x offsets of 3, 1.5 and 0 from xOffsets.
 		for (int i = 0; i < 3; i++) {
-			eff = Instantiate (GameEffectsControler.instance.EndParticleEffects [i])as GameObject;
+			eff = Instantiate (GameEffectsControler.instance.EndParticleEffects [i]);
 			eff.transform.position = lcEffectsPos - new Vector3 (xOffsets [i], 0, 0);
 			yield return new WaitForSeconds (0.5f);
 		}

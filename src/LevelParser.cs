@@ -241,9 +241,6 @@ public class LevelParser : MonoBehaviour
 	
 	public void UploadXMLDataToParse ()
 	{
-		string _UserName = PlayerPrefs.GetString (PlayerPrefManager.Last_UserName).Replace (" ", string.Empty);
-		_UserName = _UserName.Replace (" ", string.Empty);
-
 		UploadError = false;
 		Uploaddone = false;
 		// The server's answer is handled by UpdateMeForUpLoadxMLParse on the next frame.
@@ -321,9 +318,7 @@ public class LevelParser : MonoBehaviour
 	{
 		UTF8Encoding encoding = new UTF8Encoding ();
 
-		Byte[] byteArray = encoding.GetBytes (pXmlString);
-
-		return byteArray;
+		return encoding.GetBytes (pXmlString);
 	}
 
 	public void saveToServer (bool local)

@@ -36,7 +36,7 @@ public class LevelsManager : MonoBehaviour
 			Debug.Log ("Sky 2");
 		}
 		
-		GameObject prefab = (GameObject)Instantiate (Levels_Bg [0]).gameObject;
+		Instantiate (Levels_Bg [0]);
 	}
 	public static LevelsManager Instance = null;
 	void  Start ()
