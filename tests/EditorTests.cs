@@ -157,7 +157,9 @@ public class EditorTests
 			"click UserLevels PlayLevelByCode", "show", "click LevelEditorController Continue_UserLevel", "type LevelCode 123456", "click UserLevels PlayLevelByCode",
 			"click LevelEditorController Continue_UserLevel", "type LevelCode 135791", "click UserLevels PlayLevelByCode", "show");
 		var show = Shows(output);
-		Assert.Contains("Play count stand-in: level 123456 played 1 times\nadded play count", show[0]);
+		// The stand-in counts on its own thread, so its line may come before the game's last lines.
+		Assert.Contains("Play count stand-in: level 123456 played 1 times", show[0]);
+		Assert.Contains("added play count", show[0]);
 		Assert.Contains("scene LEVEL_USERS", show[0]);
 		Assert.Contains("(12, -20, 0) angle=45", Line(show[0], "loop"));
 		Assert.Contains("(1000, 0, 0)", Line(show[0], "LevelComplete_End"));
